@@ -1,6 +1,7 @@
 using VLResFactory;
 using UnityEngine;
 using System;
+using System.IO;
 
 namespace DrateRio
 {
@@ -126,6 +127,25 @@ namespace DrateRio
 
 		public static void GetDefaultAnimationGUID(string guid, Action<string>success=null, Action<string>error=null)
         {
+            // The fetched file holds the guid of the asset's default animation as its text.
+            Download(guid, (string localPath) =>
+            {
+                string animGuid = File.ReadAllText(localPath).Trim();
+                if (animGuid.Length > 0)
+                {
+                    if (success != null)
+                    {
+                        success(animGuid);
+                    }
+                }
+                else
+                {
+                    if (error != null)
+                    {
+                        error("asset " + guid + " names no default animation");
+                    }
+                }
+            }, error);
         }
 	}
 
