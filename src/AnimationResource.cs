@@ -28,10 +28,10 @@ namespace DrateRio
                 // optional and skipped when null.
                 if (resObj != null)
                 {
-                    AudioClip animClip = resObj as AudioClip;
+                    AudioClip audioClip = resObj as AudioClip;
                     if (success != null)
                     {
-                        success(animClip);
+                        success(audioClip);
                     }
                 }
                 else

@@ -44,7 +44,7 @@ namespace DrateRio
         {
             // The asset file is fetched first and loaded only once it is present. A fetch failure
             // goes straight to error, and the load never runs.
-            Download(guid, (string msg) =>
+            Download(guid, (string localPath) =>
             {
                 // The local path passed to this callback is unused. The load is keyed by the same
                 // guid.
@@ -75,17 +75,17 @@ namespace DrateRio
         public static void GetAudioClip(string guid, Action<AudioClip> success = null, Action<string> error = null)
         {
             // Same two-step order as animations: fetch the file, then load it as audio.
-            Download(guid, (string msg) =>
+            Download(guid, (string localPath) =>
             {
                 ResFactory.LoadRes(LoaderResType.AUDIO, guid, data =>
                 {
                     object resObj = data.Get();
                     if (resObj != null)
                     {
-                        AudioClip animClip = resObj as AudioClip;
+                        AudioClip audioClip = resObj as AudioClip;
                         if (success != null)
                         {
-                            success(animClip);
+                            success(audioClip);
                         }
                     }
                     else
